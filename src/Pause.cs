@@ -21,6 +21,8 @@ public class Pause : MonoBehaviour
 
     public void GoToMainMenu()
     {
+        // timeScale outlives the scene load, so a paused game must not leave it at 0.
+        Time.timeScale = 1;
         // The name must match a scene included in the build settings.
         SceneManager.LoadScene("MainMenu");
     }

@@ -135,6 +135,14 @@ public class GameTests
     }
 
     [Fact]
+    public void LeavingAPausedGameForTheMenuLetsTheNextGameRun()
+    {
+        PlayerPrefs.SetInt("AutoMineMastery", 1);
+        Play("PlayButton", "PauseButton", "GoToMainMenu", "PlayButton", "wait 1");
+        Assert.Equal("2/100", Shown("Gold"));
+    }
+
+    [Fact]
     public void TheCursorObjectFollows80PixelsAboveTheMouse()
     {
         Play("PlayButton", "mouse 100 200");
