@@ -23,6 +23,7 @@ public static class Scenes
 
     private static void BuildMainMenu()
     {
+        Buttons.Clear();
         var menu = new GameObject("Menu").AddComponent<MainMenu>();
         menu.CreditPanel = Panel("CreditPanel");
         new GameObject("Cursor").AddComponent<MouseMovement>();
@@ -31,6 +32,7 @@ public static class Scenes
 
     private static void BuildGame()
     {
+        Buttons.Clear();
         var mechObject = new GameObject("MiningMech");
         mechObject.AddComponent<AudioSource>();
         var mech = mechObject.AddComponent<MiningMech>();
@@ -61,7 +63,6 @@ public static class Scenes
 
     private static void AddButtons(params Action[] handlers)
     {
-        Buttons.Clear();
         foreach (var handler in handlers)
         {
             Buttons[handler.Method.Name] = handler;
