@@ -38,8 +38,15 @@ public class MiningMech : MonoBehaviour
     
     void Start()
     {
-        BuySound = GetComponent<AudioSource>();
-        SellSound = GetComponent<AudioSource>();
+        // Sources set in the inspector stay; an empty field takes this object's own source.
+        if (BuySound == null)
+        {
+            BuySound = GetComponent<AudioSource>();
+        }
+        if (SellSound == null)
+        {
+            SellSound = GetComponent<AudioSource>();
+        }
         
         // PlayerPrefs.GetInt returns 0 for a missing key, so a first run starts with no money, an
         // empty backpack and every level at 0.
