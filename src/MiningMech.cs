@@ -11,7 +11,7 @@ public class MiningMech : MonoBehaviour
     private int gold;
     private int goldLimit;
     
-    private int MiningPowmastery;
+    private int MiningPowMastery;
     private int AutoMineMastery;
     private int BackpackMastery;
     private int GoldValueMastery;
@@ -57,7 +57,7 @@ public class MiningMech : MonoBehaviour
         goldLimit = PlayerPrefs.GetInt("GoldLimit");
 
         //UPDATE PREFS
-        MiningPowmastery = PlayerPrefs.GetInt("MiningPowMastery");
+        MiningPowMastery = PlayerPrefs.GetInt("MiningPowMastery");
         AutoMineMastery = PlayerPrefs.GetInt("AutoMineMastery");
         BackpackMastery = PlayerPrefs.GetInt("BackpackMastery");
         GoldValueMastery = PlayerPrefs.GetInt("GoldValueMastery");
@@ -77,19 +77,19 @@ public class MiningMech : MonoBehaviour
         PlayerPrefs.SetInt("Gold", gold);
         PlayerPrefs.SetInt("GoldLimit", goldLimit);
         
-        MiningPowUpdateLevel.text = "Update Level: " + MiningPowmastery;
+        MiningPowUpdateLevel.text = "Update Level: " + MiningPowMastery;
         AMUpdateLevel.text = "Update Level: " + AutoMineMastery;
         BPUpdateLevel.text = "Update Level: " + BackpackMastery;
         GVUpdateLevel.text = "Update Level: " + GoldValueMastery;
        
-        PlayerPrefs.SetInt("MiningPowMastery", MiningPowmastery);
+        PlayerPrefs.SetInt("MiningPowMastery", MiningPowMastery);
         PlayerPrefs.SetInt("AutoMineMastery", AutoMineMastery);
         PlayerPrefs.SetInt("BackpackMastery", BackpackMastery);
         PlayerPrefs.SetInt("GoldValueMastery", GoldValueMastery);
         
         // The prices shown here must match the checks in the matching Buy method. Level 5 is the
         // cap and shows "Maxed".
-        switch (MiningPowmastery)
+        switch (MiningPowMastery)
         {
             case 0:
                 MPCost.text = "Cost: 50$";
@@ -259,7 +259,7 @@ public class MiningMech : MonoBehaviour
     {
         if (gold < goldLimit)
         {
-            switch (MiningPowmastery)
+            switch (MiningPowMastery)
             {
                 case 0:
                     gold += 1;
@@ -294,13 +294,13 @@ public class MiningMech : MonoBehaviour
     /// </summary>
     public void MiningPowBuy() 
     {
-        switch (MiningPowmastery)
+        switch (MiningPowMastery)
         {
             case 0:
                 if (points >= 50)
                 {
                     BuySound.Play();
-                    MiningPowmastery += 1;
+                    MiningPowMastery += 1;
                     points -= 50;
                 }
                 break;
@@ -309,7 +309,7 @@ public class MiningMech : MonoBehaviour
                 if (points >= 200)
                 {
                     BuySound.Play();
-                    MiningPowmastery += 1;
+                    MiningPowMastery += 1;
                     points -= 200;
                 }
                 break;
@@ -318,7 +318,7 @@ public class MiningMech : MonoBehaviour
                 if (points >= 1000)
                 {
                     BuySound.Play();
-                    MiningPowmastery += 1;
+                    MiningPowMastery += 1;
                     points -= 1000;
                 }
                 break;
@@ -327,7 +327,7 @@ public class MiningMech : MonoBehaviour
                 if (points >= 1500)
                 {
                     BuySound.Play();
-                    MiningPowmastery += 1;
+                    MiningPowMastery += 1;
                     points -= 1500;
                 }
                 break;
@@ -336,7 +336,7 @@ public class MiningMech : MonoBehaviour
                 if (points >= 2500)
                 {
                     BuySound.Play();
-                    MiningPowmastery += 1;
+                    MiningPowMastery += 1;
                     points -= 2500;
                 }
                 break;
